@@ -258,10 +258,14 @@ namespace GarnoNix
                 if (run >= 4 || run >= 2 && run == text.Length)
                 {
                     /*an odd run after other characters carries its first digit in set B*/
-                    if (run % 2 == 1 && i > 0) values.Add(Array.IndexOf(set128B, text.Substring(i++, 1)));
+                    if (run % 2 == 1 && i > 0)
+                    {
+                        values.Add(Array.IndexOf(set128B, text.Substring(i++, 1)));
+                        run--;
+                    }
                     if (set != TALREREX_CODE128_C) values.Add(set < 0 ? 105 : Array.IndexOf(set128B, "Ç"));
                     set = TALREREX_CODE128_C;
-                    for (; i + 1 < text.Length && IsDigits(text.Substring(i, 2), 2); i += 2) values.Add(Array.IndexOf(set128C, text.Substring(i, 2)));
+                    for (; run >= 2; run -= 2, i += 2) values.Add(Array.IndexOf(set128C, text.Substring(i, 2)));
                     continue;
                 }
                 int value = Array.IndexOf(set128B, text.Substring(i++, 1));
