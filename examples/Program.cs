@@ -24,7 +24,7 @@ namespace GarnoNix.Example
         [STAThread]
         public static void Main(string[] args)
         {
-            if (args.Length != 2)
+            if (args.Length != 2 || !Enum.TryParse(args[0], out enumSymbology _))
             {
                 Console.Error.WriteLine("usage: Example.exe SYMBOLOGY MESSAGE, say syCode39 HELLO-123");
                 return;
